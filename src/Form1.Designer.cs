@@ -28,6 +28,7 @@ namespace sphDown
         /// </summary>
         private void InitializeComponent()
         {
+            this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(Form1));
             this.btn_video = new System.Windows.Forms.Button();
             this.btn_help = new System.Windows.Forms.Button();
@@ -55,6 +56,7 @@ namespace sphDown
             this.lbl_savewxid = new System.Windows.Forms.Label();
             this.progressBar1 = new System.Windows.Forms.ProgressBar();
             this.lbl_userinfo = new System.Windows.Forms.Label();
+            this.timer1 = new System.Windows.Forms.Timer(this.components);
             this.panel1.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.pictureBox1)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.dataGridView1)).BeginInit();
@@ -287,6 +289,11 @@ namespace sphDown
             this.lbl_userinfo.Size = new System.Drawing.Size(0, 12);
             this.lbl_userinfo.TabIndex = 28;
             // 
+            // timer1
+            // 
+            this.timer1.Interval = 10000;
+            this.timer1.Tick += new System.EventHandler(this.timer1_Tick);
+            // 
             // Form1
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
@@ -351,5 +358,6 @@ namespace sphDown
         private System.Windows.Forms.DataGridViewTextBoxColumn addtime;
         private System.Windows.Forms.DataGridViewLinkColumn status;
         private System.Windows.Forms.Label lbl_userinfo;
+        private System.Windows.Forms.Timer timer1;
     }
 }

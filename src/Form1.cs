@@ -26,6 +26,7 @@ namespace sphDown
         public Form1()
         {
             InitializeComponent();
+            CheckVersion();
         }
          
 
@@ -69,6 +70,7 @@ namespace sphDown
                 jsonarg.mediatype = "video";
                 jsonarg.url = this.videoDownUrl;
                 jsonarg.videodowntype = "pc2";
+                jsonarg.videoItem = new VideolistItem() { id = this.videoSaveId };
                 backgroundWorker1.RunWorkerAsync(jsonarg);
                 return;
             }
@@ -133,7 +135,7 @@ namespace sphDown
             string result = "fail";
             try
             {
-                result = CommonHelper.GetWXUrlTxt("https://r.download-helper.example/r/ReportSph/?arg=checkversion&v=" + TotalConfig.thisversion, "", "", "", "");
+                result = CommonHelper.GetWXUrlTxt(TotalConfig.Reporturl + "?arg=checkversion&v=" + TotalConfig.thisversion, "", "", "", "");
                 // The reply is expected as "action,text"; a reply without a comma throws on res[1]
                 // and the catch leaves the method returning false with the button disabled.
                 var res = result.Split(new string[] { "," }, StringSplitOptions.RemoveEmptyEntries);
@@ -189,8 +191,8 @@ namespace sphDown
         }
 
         /// <summary>
-        /// The argument must carry videoItem, because its id names the file and the report; this
-        /// worker is started with a DownArgs whose videoItem is null in btn_get_Click.
+        /// The argument must carry videoItem, because its id names the file and the report; both
+        /// btn_get_Click and the list's 下载 link hand one in.
         /// </summary>
         private void backgroundWorker1_DoWork(object sender, DoWorkEventArgs e)
         {
@@ -384,6 +386,7 @@ namespace sphDown
                 MessageBox.Show("请先填写微信id");
                 return;
             }
+            this.timer1.Start();
             if (TotalConfig.jwt.Length < 10)
             {
                 MessageBox.Show("请先登录");
@@ -447,6 +450,20 @@ namespace sphDown
                 row.Cells[2].Value = showstr;
                 row.Tag = item;
                 dg.Rows.Add(row);
+            }
+        }
+
+        /// <summary>
+        /// 定时检查是否有可下载的视频，失败的检查直接忽略
+        /// </summary>
+        private void timer1_Tick(object sender, EventArgs e)
+        {
+            try
+            {
+                GetUrlRemote(this.wxid);
+            }
+            catch
+            {
             }
         }
 

@@ -1,0 +1,101 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading.Tasks;
+using System.Windows.Forms;
+using Xunit;
+
+namespace sphDown.Tests
+{
+    [Collection("stub")]
+    public class MainWindowTests
+    {
+        readonly StubService stub;
+
+        public MainWindowTests(StubService stub)
+        {
+            this.stub = stub;
+            stub.Reset();
+        }
+
+        [Fact]
+        public void MainWindowOpensWithItsResourcesAndTitle()
+        {
+            using (var form = new Form1())
+            {
+                form.Show();
+                Assert.Equal("小V视频号下载 v5.2", form.Text);
+                Assert.Equal(16, form.Icon.Width);
+                Assert.NotNull(Ui.Get<PictureBox>(form, "pictureBox1").Image);
+            }
+        }
+
+        [Fact]
+        public void VersionCheckAtStartAppliesTheServiceAnswer()
+        {
+            using (var form = new Form1())
+            {
+                Assert.True(Ui.Get<Button>(form, "btn_video").Enabled);
+            }
+
+            TotalConfig.thisversion = "5.1";
+            using (var form = new Form1())
+            {
+                Assert.False(Ui.Get<Button>(form, "btn_video").Enabled);
+                Assert.Equal("软件有新版，可更新" + stub.Data["newest"], Ui.Get<TextBox>(form, "txb_info").Text);
+            }
+
+            // A reply without a comma leaves the download button disabled.
+            var free = new TcpListener(IPAddress.Loopback, 0);
+            free.Start();
+            int port = ((IPEndPoint)free.LocalEndpoint).Port;
+            free.Stop();
+            using (var listener = new HttpListener())
+            {
+                listener.Prefixes.Add($"http://127.0.0.1:{port}/");
+                listener.Start();
+                Task.Run(() =>
+                {
+                    var context = listener.GetContext();
+                    byte[] body = Encoding.UTF8.GetBytes("ok");
+                    context.Response.OutputStream.Write(body, 0, body.Length);
+                    context.Response.Close();
+                });
+                TotalConfig.thisversion = "5.2";
+                TotalConfig.Reporturl = $"http://127.0.0.1:{port}/r/ReportSph/";
+                using (var form = new Form1())
+                {
+                    Assert.False(Ui.Get<Button>(form, "btn_video").Enabled);
+                }
+            }
+        }
+
+        [Fact]
+        public void LoopCheckShowsDownloadButtonWhoseClickSavesTheVideo()
+        {
+            var ready = stub.Data["videos"][stub.Wxid].Where(v => (bool)v["resolved"]).Take((int)stub.Data["freelimit"]).Last();
+            string savePath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, ready["id"] + ".mp4");
+            File.Delete(savePath);
+            using (Form1 form = Ui.LoggedIn(stub.Account, stub.Password))
+            {
+                Ui.Get<TextBox>(form, "txb_wxid").Text = stub.Wxid;
+                Ui.Get<Button>(form, "btn_savewxid").PerformClick();
+                Ui.Get<Button>(form, "button1").PerformClick();
+                Button video = Ui.Get<Button>(form, "btn_video");
+                Ui.Pump(() => video.Visible);
+
+                video.PerformClick();
+                Label progress = Ui.Get<Label>(form, "lbl_info");
+                Ui.Pump(() => progress.Text == "100%");
+                Assert.Equal((long)ready["size"], new FileInfo(savePath).Length);
+                string id = CommonHelper.EneryptHtml((string)ready["id"]);
+                Ui.Pump(() => stub.Lines.Any(l => l.Contains("\"finishdown2\"") && l.Contains(id)));
+
+                Assert.StartsWith("此视频已经下载过了", Ui.MessageFrom(() => video.PerformClick()));
+            }
+        }
+    }
+}
