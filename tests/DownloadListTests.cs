@@ -17,18 +17,10 @@ namespace sphDown.Tests
             stub.Reset();
         }
 
-        Form1 WithSavedWxid()
-        {
-            Form1 form = Ui.LoggedIn(stub.Account, stub.Password);
-            Ui.Get<TextBox>(form, "txb_wxid").Text = stub.Wxid;
-            Ui.Get<Button>(form, "btn_savewxid").PerformClick();
-            return form;
-        }
-
         [Fact]
         public void SavingTheWxidNeedsAtLeastThreeCharacters()
         {
-            using (Form1 form = WithSavedWxid())
+            using (Form1 form = stub.WithSavedWxid())
             {
                 Label saved = Ui.Get<Label>(form, "lbl_savewxid");
                 Assert.Equal("保存成功", saved.Text);
@@ -43,7 +35,7 @@ namespace sphDown.Tests
         [Fact]
         public void RefreshListsTheVideosOfTheSavedWxid()
         {
-            using (Form1 form = WithSavedWxid())
+            using (Form1 form = stub.WithSavedWxid())
             {
                 Ui.Get<Button>(form, "button1").PerformClick();
                 DataGridView grid = Ui.Get<DataGridView>(form, "dataGridView1");
@@ -59,7 +51,7 @@ namespace sphDown.Tests
             var first = stub.Data["videos"][stub.Wxid][0];
             string savePath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, first["id"] + ".mp4");
             File.Delete(savePath);
-            using (Form1 form = WithSavedWxid())
+            using (Form1 form = stub.WithSavedWxid())
             {
                 Ui.Get<Button>(form, "button1").PerformClick();
                 DataGridView grid = Ui.Get<DataGridView>(form, "dataGridView1");

@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Net;
-using System.Net.Sockets;
 using System.Text;
 using System.Threading.Tasks;
 using System.Windows.Forms;
@@ -49,10 +48,7 @@ namespace sphDown.Tests
             }
 
             // A reply without a comma leaves the download button disabled.
-            var free = new TcpListener(IPAddress.Loopback, 0);
-            free.Start();
-            int port = ((IPEndPoint)free.LocalEndpoint).Port;
-            free.Stop();
+            int port = StubService.FreePort();
             using (var listener = new HttpListener())
             {
                 listener.Prefixes.Add($"http://127.0.0.1:{port}/");
@@ -79,10 +75,8 @@ namespace sphDown.Tests
             var ready = stub.Data["videos"][stub.Wxid].Where(v => (bool)v["resolved"]).Take((int)stub.Data["freelimit"]).Last();
             string savePath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, ready["id"] + ".mp4");
             File.Delete(savePath);
-            using (Form1 form = Ui.LoggedIn(stub.Account, stub.Password))
+            using (Form1 form = stub.WithSavedWxid())
             {
-                Ui.Get<TextBox>(form, "txb_wxid").Text = stub.Wxid;
-                Ui.Get<Button>(form, "btn_savewxid").PerformClick();
                 Ui.Get<Button>(form, "button1").PerformClick();
                 Button video = Ui.Get<Button>(form, "btn_video");
                 Ui.Pump(() => video.Visible);

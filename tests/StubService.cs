@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Windows.Forms;
 using Newtonsoft.Json.Linq;
 using sphDown;
 using Xunit;
@@ -32,10 +33,7 @@ namespace sphDown.Tests
             }
             string data = Path.Combine(dir, "stubs", "data.json");
             Data = JObject.Parse(File.ReadAllText(data));
-            var free = new TcpListener(IPAddress.Loopback, 0);
-            free.Start();
-            int port = ((IPEndPoint)free.LocalEndpoint).Port;
-            free.Stop();
+            int port = FreePort();
             Host = "http://127.0.0.1:" + port;
             process = Process.Start(new ProcessStartInfo("python3", $"\"{Path.Combine(dir, "stubs", "server.py")}\" \"{data}\" {port}")
             {
@@ -51,6 +49,26 @@ namespace sphDown.Tests
         public string Account => ((JProperty)Data["accounts"].First).Name;
         public string Password => (string)Data["accounts"][Account];
         public string Wxid => ((JProperty)Data["videos"].First).Name;
+
+        public static int FreePort()
+        {
+            var free = new TcpListener(IPAddress.Loopback, 0);
+            free.Start();
+            int port = ((IPEndPoint)free.LocalEndpoint).Port;
+            free.Stop();
+            return port;
+        }
+
+        /// <summary>
+        /// The main window logged in with the data's account and its WeChat id saved through 保存.
+        /// </summary>
+        public Form1 WithSavedWxid()
+        {
+            Form1 form = Ui.LoggedIn(Account, Password);
+            Ui.Get<TextBox>(form, "txb_wxid").Text = Wxid;
+            Ui.Get<Button>(form, "btn_savewxid").PerformClick();
+            return form;
+        }
 
         public string[] Lines
         {
