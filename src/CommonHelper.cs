@@ -31,7 +31,7 @@ namespace sphDown
                 pool += "!\"#$%&'()*+,-./:;<=>?@[\\]^_`{|}~";
             }
             for (int i = 0; i < length; i++)
-                returnvalue += pool.Substring(crypto_rand.Next(0, pool.Length-1), 1);
+                returnvalue += pool.Substring(crypto_rand.Next(0, pool.Length), 1);
             return returnvalue;
         }
         
@@ -77,9 +77,12 @@ namespace sphDown
                 {
                     var linelist = new List<string>();
                     var linestr = reader.ReadLine();
-                    while (linestr != null && linestr.Trim() != "")
+                    while (linestr != null)
                     {
-                        linelist.Add(linestr);
+                        if (linestr.Trim() != "")
+                        {
+                            linelist.Add(linestr);
+                        }
                         linestr = reader.ReadLine();
                     }
                     return linelist;
@@ -362,6 +365,8 @@ namespace sphDown
                 return "ok";
             }
 
+            Stream streamwrite = null;
+            FileStream localfiles = null;
             try
             {
                 // 设置参数
@@ -377,11 +382,11 @@ namespace sphDown
                 long totalDownloadedByte = 0;
                 long totallength = response.ContentLength;//http 服务器回应的实际长度
                 SaveLog($"总大小{totallength.ToString()}");
-                Stream streamwrite = response.GetResponseStream();
+                streamwrite = response.GetResponseStream();
                 byte[] bArr = new byte[1024];
                 int size = streamwrite.Read(bArr, 0, bArr.Length);
                 int lastpersent = 0;
-                FileStream localfiles=new FileStream(savepath,FileMode.Create,FileAccess.ReadWrite,FileShare.Read);
+                localfiles=new FileStream(savepath,FileMode.Create,FileAccess.ReadWrite,FileShare.Read);
                 while (size > 0)
                 {
                     totalDownloadedByte = size + totalDownloadedByte;
@@ -394,6 +399,11 @@ namespace sphDown
                     localfiles.Write(bArr, 0, size);
                     size = streamwrite.Read(bArr, 0, bArr.Length);
                 }
+                // A connection that ends before the announced length is a failed download.
+                if (totalDownloadedByte < totallength)
+                {
+                    throw new IOException($"下载不完整{totalDownloadedByte}/{totallength}");
+                }
                 localfiles.Close();
                 localfiles.Dispose();
                 streamwrite.Close();
@@ -403,6 +413,14 @@ namespace sphDown
             }
             catch (Exception EX)
             {
+                // The streams are released and a partial file is removed, so the next try downloads
+                // again instead of finding the file and answering "ok".
+                streamwrite?.Dispose();
+                if (localfiles != null)
+                {
+                    localfiles.Dispose();
+                    System.IO.File.Delete(savepath);
+                }
                 commonReport($"downtimewrong", EX.ToString());
                 SaveLog(EX.ToString());
                 return "wrong";

@@ -137,7 +137,7 @@ namespace sphDown
             {
                 result = CommonHelper.GetWXUrlTxt(TotalConfig.Reporturl + "?arg=checkversion&v=" + TotalConfig.thisversion, "", "", "", "");
                 // The reply is expected as "action,text"; a reply without a comma throws on res[1]
-                // and the catch leaves the method returning false with the button disabled.
+                // and the catch says so and leaves the method returning false with the button disabled.
                 var res = result.Split(new string[] { "," }, StringSplitOptions.RemoveEmptyEntries);
                 string action = res[0];
                 string txt = res[1];
@@ -164,6 +164,7 @@ namespace sphDown
             }
             catch 
             {
+                ShowInfo("出错了，本软件不可用。");
             }
             return false;
         }
@@ -214,6 +215,7 @@ namespace sphDown
             // This runs on the worker thread, so every UI change here goes through UpdateDownUI,
             // which marshals to the UI thread.
             string resultstatus = CommonHelper.DownFileFromServer(url, savePath,backgroundWorker1);
+            e.Result = resultstatus;
             if (resultstatus=="ok")
             {
                 UpdateDownUI("下载成功，保存在 " + savePath, true);
@@ -260,6 +262,12 @@ namespace sphDown
 
         private void backgroundWorker1_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
+            // An exception in DoWork, or a download that did not end "ok", is not shown as 100%.
+            if (e.Error != null || (string)e.Result != "ok")
+            {
+                lbl_info.Text = "下载失败";
+                return;
+            }
             lbl_info.Text = "100%";
             progressBar1.Value = 100;
         }
@@ -292,7 +300,7 @@ namespace sphDown
                 this.btn_video.Visible = true;
             }else
             {
-                url = "";
+                this.videoDownUrl = "";
                 this.videoSaveId = "";
                 this.btn_video.Visible = false;
             }

@@ -91,5 +91,50 @@ namespace sphDown.Tests
                 Assert.StartsWith("此视频已经下载过了", Ui.MessageFrom(() => video.PerformClick()));
             }
         }
+
+        [Fact]
+        public void DownloadCutOffPartwayLeavesNoFileAndNoFullProgress()
+        {
+            string savePath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "cut.mp4");
+            File.Delete(savePath);
+            int port = StubService.FreePort();
+            using (var listener = new HttpListener())
+            {
+                listener.Prefixes.Add($"http://127.0.0.1:{port}/");
+                listener.Start();
+                Task.Run(() =>
+                {
+                    while (listener.IsListening)
+                    {
+                        var context = listener.GetContext();
+                        if (context.Request.Url.AbsolutePath == "/sphloopCheck/")
+                        {
+                            byte[] body = Encoding.UTF8.GetBytes($"新视频^98^http://127.0.0.1:{port}/video/cut.mp4^98^cut");
+                            context.Response.OutputStream.Write(body, 0, body.Length);
+                            context.Response.Close();
+                            continue;
+                        }
+                        // The connection drops after a tenth of the announced length.
+                        context.Response.ContentLength64 = 100000;
+                        context.Response.OutputStream.Write(new byte[10000], 0, 10000);
+                        context.Response.Abort();
+                    }
+                });
+                using (Form1 form = stub.WithSavedWxid())
+                {
+                    Ui.Get<Button>(form, "button1").PerformClick();
+                    TotalConfig.mainHost = $"http://127.0.0.1:{port}";
+                    Button video = Ui.Get<Button>(form, "btn_video");
+                    Ui.Pump(() => video.Visible);
+                    video.PerformClick();
+                    string id = CommonHelper.EneryptHtml("cut");
+                    Ui.Pump(() => stub.Lines.Any(l => l.Contains("\"finishdown2\"") && l.Contains(id)));
+                    Ui.Pump(() => !Ui.Get<System.ComponentModel.BackgroundWorker>(form, "backgroundWorker1").IsBusy);
+
+                    Assert.False(File.Exists(savePath));
+                    Assert.Equal("下载失败", Ui.Get<Label>(form, "lbl_info").Text);
+                }
+            }
+        }
     }
 }
