@@ -267,8 +267,8 @@ namespace sphDown
             var tmplist=new List<string>();
             foreach (var item in dict)
             {
-                var footdemo = $"\"{item.Key}\":\"{item.Value}\"";
-                tmplist.Add(footdemo);
+                var pairstr = $"\"{item.Key}\":\"{item.Value}\"";
+                tmplist.Add(pairstr);
             }
             var content = "{" + string.Join(",", tmplist) + "}";
             return POSTSelfUrlTxt(url, content, needjwt);
@@ -279,8 +279,8 @@ namespace sphDown
             var tmplist = new List<string>();
             foreach (var item in dict)
             {
-                var footdemo = $"\"{item.Key}\":\"{item.Value}\"";
-                tmplist.Add(footdemo);
+                var pairstr = $"\"{item.Key}\":\"{item.Value}\"";
+                tmplist.Add(pairstr);
             }
             var content = "{" + string.Join(",", tmplist) + "}";
             return Task.Run(() =>
