@@ -66,12 +66,12 @@ namespace sphDown
                     return;
                 }
                 lbl_info.Text = "";
-                DownArgs jsonarg = new DownArgs();
-                jsonarg.mediatype = "video";
-                jsonarg.url = this.videoDownUrl;
-                jsonarg.videodowntype = "pc2";
-                jsonarg.videoItem = new VideolistItem() { id = this.videoSaveId };
-                backgroundWorker1.RunWorkerAsync(jsonarg);
+                DownArgs downarg = new DownArgs();
+                downarg.mediatype = "video";
+                downarg.url = this.videoDownUrl;
+                downarg.videodowntype = "pc2";
+                downarg.videoItem = new VideolistItem() { id = this.videoSaveId };
+                backgroundWorker1.RunWorkerAsync(downarg);
                 return;
             }
         }
