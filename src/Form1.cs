@@ -198,7 +198,7 @@ namespace sphDown
         private void backgroundWorker1_DoWork(object sender, DoWorkEventArgs e)
         {
             DownArgs a = (DownArgs)e.Argument;
-            string url = a.url;string mediatype = a.mediatype; string videodowntype = a.videodowntype;
+            string url = a.url; string videodowntype = a.videodowntype;
             VideolistItem item = a.videoItem;
             string id = item.id;
             UpdateDownUI("下载中，请稍侯..." + item.title, true);
@@ -363,9 +363,7 @@ namespace sphDown
                 this.txb_wxid.Text = botwxid;
                 this.lbl_imginfo.Text = wxnick;
                 WebClient mywebclient = new WebClient();
-                Image For_download = null;  //声明Image类变量  
-                For_download = Image.FromStream(mywebclient.OpenRead(imgurl)); //远程获取图像
-                pictureBox1.Image = For_download;
+                pictureBox1.Image = Image.FromStream(mywebclient.OpenRead(imgurl)); //远程获取图像
                 if (botwxid.Length > 0)
                 {
                     this.panel1.Visible = true;
