@@ -142,7 +142,7 @@ namespace sphDown
 
         public static string GetExePath()
         {
-           return AppDomain.CurrentDomain.BaseDirectory.ToString();
+           return AppDomain.CurrentDomain.BaseDirectory;
         }
         public static string GetWXUrlTxt(string url,string cookie="",string userAgent="",string accept="",string acceptLanguage="")
         {
@@ -347,7 +347,7 @@ namespace sphDown
         /// <returns></returns>
         public static string SaveLog(string txt)
         {
-            var filepath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory.ToString(), "log.log");
+            var filepath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "log.log");
             UTF8Encoding utf8NoBom = new UTF8Encoding(false);
             var logStr = TimeHelper.GetNowTimeString_human();
             using (StreamWriter sw1 = new StreamWriter(new FileStream(filepath, FileMode.Append), utf8NoBom))
@@ -550,7 +550,7 @@ namespace sphDown
 
         public static string GetUrlFromClipStr(string inputstr)
         {
-            var alllist = System.Text.RegularExpressions.Regex.Split(inputstr.ToString(),
+            var alllist = System.Text.RegularExpressions.Regex.Split(inputstr,
                 "\r\n", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
             string returnresult = "";
             
@@ -568,7 +568,7 @@ namespace sphDown
         public static string GetHtmlFromClipStr(string inputstr)
         {
             
-            var alllist = System.Text.RegularExpressions.Regex.Split(inputstr.ToString(),
+            var alllist = System.Text.RegularExpressions.Regex.Split(inputstr,
                 "\r\n", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
             string returnresult = "";
             const string htmlStart = "<!--StartFragment-->";

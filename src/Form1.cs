@@ -59,7 +59,7 @@ namespace sphDown
             // A stored url of 20 characters or fewer means nothing has been fetched yet.
             if(this.videoDownUrl.Length > 20)
             {
-                string savePath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory.ToString(), this.videoSaveId+".mp4");
+                string savePath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, this.videoSaveId+".mp4");
                 if (System.IO.File.Exists(savePath))
                 {
                     MessageBox.Show("此视频已经下载过了，保存在" + savePath);
@@ -202,7 +202,7 @@ namespace sphDown
             VideolistItem item = a.videoItem;
             string id = item.id;
             UpdateDownUI("下载中，请稍侯..." + item.title, true);
-            string baseDir = AppDomain.CurrentDomain.BaseDirectory.ToString();
+            string baseDir = AppDomain.CurrentDomain.BaseDirectory;
             string savePath = Path.Combine(baseDir, id + ".mp4");
             // IsInsideFolder refuses the download when the id from the server would resolve
             // outside the program folder, for example an id such as "..\x" that climbs out of it.
